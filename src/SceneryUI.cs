@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SceneryUI {
+
+    public static GameObject DialogBox;
+}

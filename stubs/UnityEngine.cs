@@ -105,14 +105,32 @@ public enum RuntimePlatform {
 public static class Application {
     /// <summary>Set only by a test: this stand-in runs on Linux.</summary>
     public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+    /// <summary>Set by the host: the build's scenes in order, each with what builds it.</summary>
+    public static List<(string name, Action build)> levels = new List<(string name, Action build)>();
+    /// <summary>Set by Quit: the host's loop ends.</summary>
+    public static bool quit;
 
+    /// <summary>Destroys every object not kept by DontDestroyOnLoad, then builds the scene.</summary>
     public static void LoadLevel(int index) {
+        foreach (GameObject go in Scene.objects.ToArray()) {
+            if (!go.kept) {
+                Object.Destroy(go);
+            }
+        }
+        levels[index].build();
     }
 
     public static void LoadLevel(string name) {
+        int index = levels.FindIndex(level => level.name == name);
+        if (index < 0) {
+            Console.WriteLine("Level '" + name + "' is not in the build: nothing is loaded.");
+        } else {
+            LoadLevel(index);
+        }
     }
 
     public static void Quit() {
+        quit = true;
     }
 }
 

@@ -8,11 +8,9 @@ public enum OuyaPlayer {
 }
 
 public static class OuyaInput {
-    public static void SetContinuousScanning(bool scan) {
-    }
+    public static void SetContinuousScanning(bool scan) { }
 
-    public static void UpdateControllers() {
-    }
+    public static void UpdateControllers() { }
 
     public static bool GetButtonUp(OuyaButton button, OuyaPlayer player) {
         return false;

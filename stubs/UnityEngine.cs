@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine: the types and members that the scripts use, and the host's
-// side (the scene's objects and one frame step). It draws nothing and plays no sound.
+// A plain stand-in for the Unity engine, with the host's side (Scene). It draws and plays nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ using System.Reflection;
 namespace UnityEngine;
 
 public struct Vector3 {
-    public static readonly Vector3 zero = new Vector3(0, 0, 0);
+    public static Vector3 zero;
     public float x, y, z;
 
     public Vector3(float x, float y, float z) {
@@ -17,20 +16,16 @@ public struct Vector3 {
         this.z = z;
     }
 
-    public static Vector3 operator +(Vector3 a, Vector3 b) {
-        return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    }
+    public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 
-    public static Vector3 operator *(Vector3 a, float d) {
-        return new Vector3(a.x * d, a.y * d, a.z * d);
-    }
+    public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
-        return new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
+        return a + (b + a * -1) * Math.Clamp(t, 0f, 1f);
     }
 
     public override string ToString() {
-        return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
+        return $"({x:F2}, {y:F2}, {z:F2})";
     }
 }
 
@@ -49,26 +44,20 @@ public struct Color {
     }
 
     public override string ToString() {
-        return string.Format("RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
+        return $"RGBA({r:F2}, {g:F2}, {b:F2}, {a:F2})";
     }
 }
 
 public struct Quaternion {
-    public static readonly Quaternion identity;
+    public static Quaternion identity;
 }
 
 public static class Mathf {
-    public static float Lerp(float a, float b, float t) {
-        return a + (b - a) * Math.Clamp(t, 0f, 1f);
-    }
+    public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
 }
 
 public static class Random {
-    static System.Random random = new System.Random();
-
-    public static int Range(int min, int max) {
-        return random.Next(min, max);
-    }
+    public static int Range(int min, int max) { return System.Random.Shared.Next(min, max); }
 }
 
 public static class Time {
@@ -78,9 +67,7 @@ public static class Time {
 public class WaitForSeconds {
     public float seconds;
 
-    public WaitForSeconds(float seconds) {
-        this.seconds = seconds;
-    }
+    public WaitForSeconds(float seconds) { this.seconds = seconds; }
 }
 
 public enum KeyCode {
@@ -89,12 +76,9 @@ public enum KeyCode {
 }
 
 public static class Input {
-    /// <summary>Set by the host: the key released during this frame.</summary>
-    public static KeyCode up;
+    internal static KeyCode up;
 
-    public static bool GetKeyUp(KeyCode key) {
-        return up == key;
-    }
+    public static bool GetKeyUp(KeyCode key) { return up == key; }
 }
 
 public enum RuntimePlatform {
@@ -103,38 +87,27 @@ public enum RuntimePlatform {
 }
 
 public static class Application {
-    /// <summary>Set only by a test: this stand-in runs on Linux.</summary>
-    public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-    /// <summary>Set by the host: the build's scenes in order, each with what builds it.</summary>
-    public static List<(string name, Action build)> levels = new List<(string name, Action build)>();
-    /// <summary>Set by Quit: the host's loop ends.</summary>
+    public static RuntimePlatform platform;
+    public static (string name, Action build)[] levels;
     public static bool quit;
 
-    /// <summary>Destroys every object not kept by DontDestroyOnLoad, then builds the scene.</summary>
     public static void LoadLevel(int index) {
-        foreach (GameObject go in Scene.objects.ToArray()) {
-            if (!go.kept) {
-                Object.Destroy(go);
-            }
-        }
+        Scene.objects.FindAll(go => !go.kept).ForEach(Object.Destroy);
         levels[index].build();
     }
 
     public static void LoadLevel(string name) {
-        int index = levels.FindIndex(level => level.name == name);
+        int index = Array.FindIndex(levels, level => level.name == name);
         if (index < 0) {
-            Console.WriteLine("Level '" + name + "' is not in the build: nothing is loaded.");
+            Console.WriteLine("Level " + name + " is not in the build.");
         } else {
             LoadLevel(index);
         }
     }
 
-    public static void Quit() {
-        quit = true;
-    }
+    public static void Quit() { quit = true; }
 }
 
-[Flags]
 public enum CollisionFlags {
     None = 0,
     Below = 4,
@@ -144,34 +117,24 @@ public class Object {
     public string name;
     internal bool destroyed, kept;
 
-    public static implicit operator bool(Object o) {
-        return o != null && !o.destroyed;
-    }
+    public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
     /// <summary>The copy is active and in the scene, as an instance of a prefab is.</summary>
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
         GameObject source = (GameObject)original;
         GameObject copy = new GameObject(source.name + "(Clone)");
-        copy.tag = source.tag;
-        copy.components.Clear();
-        foreach (Component component in source.components) {
-            Component clone = (Component)component.MemberwiseClone();
-            clone.gameObject = copy;
-            copy.components.Add(clone);
-        }
+        copy.components = source.components.ConvertAll(component => (Component)component.MemberwiseClone());
+        copy.components.ForEach(component => component.gameObject = copy);
         copy.transform.localPosition = position;
         return copy;
     }
 
-    /// <summary>Takes a GameObject out of the scene: its scripts and coroutines stop.</summary>
     public static void Destroy(Object obj) {
         obj.destroyed = true;
         Scene.objects.Remove(obj as GameObject);
     }
 
-    public static void DontDestroyOnLoad(Object target) {
-        target.kept = true;
-    }
+    public static void DontDestroyOnLoad(Object target) { target.kept = true; }
 }
 
 public class GameObject : Object {
@@ -189,9 +152,7 @@ public class GameObject : Object {
         Scene.objects.Add(this);
     }
 
-    public void SetActive(bool value) {
-        activeSelf = value;
-    }
+    public void SetActive(bool value) { activeSelf = value; }
 
     public T AddComponent<T>() where T : Component, new() {
         T component = new T();
@@ -201,12 +162,7 @@ public class GameObject : Object {
     }
 
     public T GetComponent<T>() where T : Component {
-        foreach (Component component in components) {
-            if (component is T) {
-                return (T)component;
-            }
-        }
-        return null;
+        return (T)components.Find(component => component is T);
     }
 }
 
@@ -221,7 +177,6 @@ public class Component : Object {
     }
 }
 
-/// <summary>The world position is the parent's position plus localPosition.</summary>
 public class Transform : Component {
     public Vector3 localPosition;
     public Vector3 localScale = new Vector3(1, 1, 1);
@@ -250,10 +205,7 @@ public class AudioClip : Object {
 }
 
 public class AudioSource : Component {
-    /// <summary>There is no sound device: prints the clip's name.</summary>
-    public void PlayOneShot(AudioClip clip) {
-        Console.WriteLine("Sound: " + clip.name);
-    }
+    public void PlayOneShot(AudioClip clip) { Console.WriteLine("Sound: " + clip.name); }
 }
 
 public class Camera : Component {
@@ -265,9 +217,32 @@ public class Collider : Component {
 }
 
 public class CharacterController : Collider {
+    List<Collider> inside = new List<Collider>();
+
+    /// <summary>
+    /// Colliders are boxes, the size of their localScale. A fall into a solid one stops on its top.
+    /// </summary>
     public CollisionFlags Move(Vector3 motion) {
-        transform.position = transform.position + motion;
-        return CollisionFlags.None;
+        CollisionFlags flags = CollisionFlags.None;
+        Vector3 size = transform.localScale;
+        Vector3 end = transform.position + motion;
+        foreach (GameObject go in Scene.objects.FindAll(go => go.activeSelf && go.GetComponent<Collider>() && go != gameObject)) {
+            Collider other = go.GetComponent<Collider>();
+            Vector3 gap = go.transform.position + end * -1;
+            Vector3 reach = (go.transform.localScale + size) * 0.5f;
+            float top = go.transform.position.y + go.transform.localScale.y / 2;
+            if (Math.Abs(gap.x) >= reach.x || Math.Abs(gap.y) >= reach.y || Math.Abs(gap.z) >= reach.z) {
+                inside.Remove(other);
+            } else if (!other.isTrigger && motion.y < 0 && transform.position.y - size.y / 2 > top - 0.01f) {
+                end.y = top + size.y / 2;
+                flags = CollisionFlags.Below;
+            } else if (other.isTrigger && !inside.Contains(other)) {
+                inside.Add(other);
+                go.components.FindAll(c => c is MonoBehaviour).ForEach(c => ((MonoBehaviour)c).Send("OnTriggerEnter", this));
+            }
+        }
+        transform.position = end;
+        return flags;
     }
 }
 
@@ -275,7 +250,6 @@ public class MonoBehaviour : Component {
     bool started;
     List<(IEnumerator, float)> routines = new List<(IEnumerator, float)>();
 
-    /// <summary>Runs the routine at once up to its first yield.</summary>
     public void StartCoroutine(IEnumerator routine) {
         if (routine.MoveNext()) {
             WaitForSeconds wait = routine.Current as WaitForSeconds;
@@ -283,19 +257,13 @@ public class MonoBehaviour : Component {
         }
     }
 
-    public void StopAllCoroutines() {
-        routines.Clear();
-    }
+    public void StopAllCoroutines() { routines.Clear(); }
 
-    /// <summary>Calls the script's method of that name, private or public, if it has one.</summary>
     internal void Send(string message, params object[] args) {
         MethodInfo method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (method != null) {
-            method.Invoke(this, args);
-        }
+        method?.Invoke(this, args);
     }
 
-    /// <summary>A routine that yielded during this frame is resumed in a later one.</summary>
     internal void Frame() {
         (IEnumerator, float)[] waiting = routines.ToArray();
         if (!started) {
@@ -312,19 +280,16 @@ public class MonoBehaviour : Component {
     }
 }
 
-/// <summary>The host's side: the scene's objects and one frame step.</summary>
 public static class Scene {
     public static List<GameObject> objects = new List<GameObject>();
 
-    /// <summary>A key the host released is up during the next frame only.</summary>
     public static void Tick(float seconds, KeyCode released = KeyCode.None) {
         Time.deltaTime = seconds;
         Time.time += seconds;
         Input.up = released;
         foreach (GameObject go in objects.ToArray()) {
             foreach (Component component in go.components.ToArray()) {
-                MonoBehaviour script = component as MonoBehaviour;
-                if (script != null && go.activeSelf && !go.destroyed) {
+                if (component is MonoBehaviour script && go.activeSelf && !go.destroyed) {
                     script.Frame();
                 }
             }

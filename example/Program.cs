@@ -1,4 +1,4 @@
-// Does the Unity player's part: builds the scenes in code, runs frames, prints what would be drawn.
+// Does the Unity player's part: builds the scenes, runs frames, prints what would be drawn.
 using System;
 using System.Globalization;
 using System.IO;

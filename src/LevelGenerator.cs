@@ -48,6 +48,10 @@ public class LevelGenerator : MonoBehaviour {
         }
         yield return new WaitForSeconds(2);
         StartCoroutine(SpawnCube(tempObj));
+        while (previousCube.transform.position.x > -50) {
+            yield return null;
+        }
+        Destroy(previousCube);
     }
 
 }

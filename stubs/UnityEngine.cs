@@ -109,7 +109,7 @@ public static class Application {
 }
 
 public enum CollisionFlags {
-    None = 0,
+    None,
     Below = 4,
 }
 
@@ -219,9 +219,7 @@ public class Collider : Component {
 public class CharacterController : Collider {
     List<Collider> inside = new List<Collider>();
 
-    /// <summary>
-    /// Colliders are boxes, the size of their localScale. A fall into a solid one stops on its top.
-    /// </summary>
+    /// <summary>Colliders are boxes, the size of their localScale. A fall into a solid one stops on its top.</summary>
     public CollisionFlags Move(Vector3 motion) {
         CollisionFlags flags = CollisionFlags.None;
         Vector3 size = transform.localScale;

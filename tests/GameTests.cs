@@ -37,10 +37,11 @@ public class GameTests {
 
     [Fact]
     public void PlatformsSpawnEveryTwoSecondsPastThePreviousOneAsTheLevelMoves() {
-        Program.Wait(7.9f);
-        Assert.Equal(-4 * 7.9f, Find("Level").transform.position.x, 2);
-        List<GameObject> cubes = Scene.objects.FindAll(go => go.name == "Initial cube" || go.name == "Platform(Clone)");
-        Assert.Equal(5, cubes.Count);
+        Program.Wait(13);
+        Assert.Equal(-4 * 13, Find("Level").transform.position.x, 2);
+        Assert.Null(Find("Initial cube"));
+        List<GameObject> cubes = Scene.objects.FindAll(go => go.name == "Platform(Clone)");
+        Assert.Equal(7, cubes.Count);
         for (int i = 1; i < cubes.Count; i++) {
             Transform previous = cubes[i - 1].transform;
             Transform cube = cubes[i].transform;

@@ -31,15 +31,15 @@ public class SkyChanger : MonoBehaviour {
 
     }
 
-    IEnumerator ChangeSky(int _recursion) {
+    IEnumerator ChangeSky(int colorIndex) {
         
         // Wraps past the last colour back to 0. Each step starts a fresh coroutine.
-        if (_recursion > SkyTextures.Count - 1) {
-            _recursion = 0;
+        if (colorIndex > SkyTextures.Count - 1) {
+            colorIndex = 0;
         }
-        target = SkyTextures[_recursion];
+        target = SkyTextures[colorIndex];
         yield return new WaitForSeconds(Delay);
-        StartCoroutine(ChangeSky(_recursion + 1));;
+        StartCoroutine(ChangeSky(colorIndex + 1));
     }
 
     IEnumerator LoadLevel() {

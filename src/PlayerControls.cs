@@ -32,7 +32,7 @@ public class PlayerControls : MonoBehaviour {
 		if (Grounded) {
 
             // Clears the fall speed that gravity built up while airborne.
-            MoveDirection = new Vector3(0, 0, 0);
+            MoveDirection = Vector3.zero;
 
             if (Input.GetKeyUp(KeyCode.Space) || OuyaInput.GetButtonUp(OuyaButton.O, OuyaPlayer._01)) {
                 MoveDirection.y = JumpSpeed;
